@@ -1,4 +1,4 @@
-// The Unity engine's part for the main menu: the scene, Start, and typed clicks, touches, keys and frames.
+// The engine's part for the main menu: the scene, Start, and typed clicks, touches, keys and frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,7 +61,6 @@ public static class menu_scene
 
     public static string active() => string.Join(" ", shared.Where(o => o.active).Select(o => o.name));
 
-    // One frame: Update on every button, with these touches and any keys set.
     public static void frame(params Touch[] touches)
     {
         Input.touches.AddRange(touches);

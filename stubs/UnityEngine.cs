@@ -38,7 +38,7 @@ public class GameObject
     public MonoBehaviour script;
 
     public GameObject(string name) { this.name = name; all.Add(this); }
-    public T AddComponent<T>() where T : MonoBehaviour, new() { var s = new T { gameObject = this }; script = s; return s; }
+    public T AddComponent<T>() where T : MonoBehaviour, new() => (T)(script = new T { gameObject = this });
     public static GameObject Find(string name) => all.Find(o => o.active && o.name == name);
     public void SendMessage(string method) => script.GetType().GetMethod(method).Invoke(script, null);
 }
@@ -87,5 +87,5 @@ public static class Application
     public static bool quit;
     public static void Quit() { quit = true; Debug.Log("Application: quit"); }
     public static void OpenURL(string url) { openedURL = url; Debug.Log("Application: open " + url); }
-    public static void LoadLevel(string name) { loadedLevel = name; Debug.Log("Application: load level " + name); }
+    public static void LoadLevel(string name) { loadedLevel = name; Debug.Log("Application: load " + name); }
 }

@@ -1,5 +1,5 @@
-// Stand-ins for the analytics plug-in and the ad SDK's script, which print and record what they are asked for,
-// and for Unity's UnityScript namespace, which the scripts name but do not use.
+// Stand-ins for the analytics plug-in and the ad SDK's script, which print and record what they are asked,
+// and for the UnityScript namespace, named but unused.
 using System.Collections.Generic;
 using UnityEngine;
 

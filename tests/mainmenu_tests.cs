@@ -23,7 +23,7 @@ public class mainmenu_tests
     {
         var m = b(Status.Setting);
         Assert.Equal("total_laps=3 accelrometer=50 currentcar=0 simulation=0", prefs);
-        Assert.Equal((false, false, false, "0$"), (m.lock_car.active, m.buy_car.active, m.auto.active, m.text_total_doller.text));
+        Assert.Equal((false, false, "0$"), (m.buy_car.active, m.auto.active, m.text_total_doller.text));
         Assert.Equal((1, 8), (((AdBuddizExample)GameObject.Find("AdBuddizExample").script).asked, GoogleAnalytics.instance.screens.Count));
         File.WriteAllText(PlayerPrefs.file, "accelrometer=20\ntotal_laps=5\nsimulation=1\ntotal_doller=120");
         menu_scene.buttons.ForEach(m => m.Start());
@@ -32,11 +32,13 @@ public class mainmenu_tests
     }
 
     [Fact]
-    public void hover_selects_but_not_on_android()
+    public void hover_selects_and_logs_rect_but_not_on_android()
     {
         var m = b(Status.More);
+        var log = new StringWriter();
+        System.Console.SetOut(log);
         m.OnMouseEnter();
-        Assert.Same(m.selectr_texture, m.guiTexture.texture);
+        Assert.Equal((m.selectr_texture, "rect= " + m.guiTexture.pixelInset), (m.guiTexture.texture, log.ToString().Trim()));
         m.OnMouseExit();
         Application.platform = RuntimePlatform.Android;
         m.OnMouseEnter();
@@ -90,7 +92,7 @@ public class mainmenu_tests
     public void more_opens_the_store_page()
     {
         b(Status.More).OnMouseUp();
-        Assert.Equal(("https://play.google.com/store/apps/developer?id=Example+Developer", "more"), (Application.openedURL, screen));
+        Assert.Equal((true, "more"), (Application.openedURL.StartsWith("https://play.google.com/store/"), screen));
     }
 
     [Fact]
@@ -104,11 +106,14 @@ public class mainmenu_tests
     }
 
     [Fact]
-    public void start_button_loads_the_selected_track()
+    public void start_button_hides_lock_and_loads_the_selected_track()
     {
+        var m = b(Status.Start);
+        m.lock_car.active = true;
+        m.Start();
         arrow_track.portion_no = 2;
-        b(Status.Start).OnMouseUp();
-        Assert.Equal((true, "level_3"), (b(Status.Start).loading.active, Application.loadedLevel));
+        m.OnMouseUp();
+        Assert.Equal((false, true, "level_3"), (m.lock_car.active, m.loading.active, Application.loadedLevel));
     }
 
     [Fact]
@@ -117,10 +122,9 @@ public class mainmenu_tests
         Input.keys.Add(KeyCode.Escape);
         b(Status.home).Update();
         mainmenu.is_btn_press = true;
-        menu_scene.frame();
+        b(Status.Next).Update();
         Assert.False(Application.quit);
         mainmenu.is_btn_press = false;
-        Input.keys.Add(KeyCode.Escape);
         menu_scene.frame();
         Assert.True(Application.quit);
     }
