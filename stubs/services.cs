@@ -1,9 +1,6 @@
-// Stand-ins for the analytics plug-in and the ad SDK's script, which print and record what they are asked,
-// and for the UnityScript namespace, named but unused.
+// Stand-ins for the analytics plug-in and the ad SDK's script, which print and record what they are asked.
 using System.Collections.Generic;
 using UnityEngine;
-
-namespace UnityScript { }
 
 public class GoogleAnalytics : MonoBehaviour
 {
