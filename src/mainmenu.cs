@@ -32,7 +32,7 @@ public class mainmenu : MonoBehaviour
         // The lap count is reset to 3 on every start, whatever was saved.
         PlayerPrefs.SetInt("total_laps", 3);
         if (btn == Status.Setting)
-            text_total_doller.text = String.Empty + total_money_have + "$";
+            text_total_doller.text = total_money_have + "$";
         // A missing "accelrometer" key marks a first run, so the defaults are written once.
         if (!PlayerPrefs.HasKey("accelrometer"))
         {
